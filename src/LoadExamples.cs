@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LoadExamples : MonoBehaviour {
+
+	public void LoadExample(string level)
+	{
+		SceneManager.LoadScene(level);
+	}
+	
+}

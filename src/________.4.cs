@@ -1,0 +1,216 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.UI;
+using Photon.Pun;
+
+/// <summary>
+/// Relays player input to the controlled zombie by SendMessage and turns experience into upgrade
+/// points. It never moves the character itself.
+/// </summary>
+public class 控制器_普通僵尸 : MonoBehaviourPun
+{
+    ///<summary>
+    ///控制目标
+    ///</summary>
+    public Transform 控制目标;
+    ///<summary>
+    ///升级点数
+    ///</summary>
+    public ObscuredInt 升级点数;
+    ///<summary>
+    ///升级点数 显示板
+    ///</summary>
+    public Text 升级点数显示;
+    ///<summary>
+    ///等级数据
+    ///</summary>
+    public 属性_等级 Data_等级;
+    ///<summary>
+    ///升级面板
+    ///</summary>
+    public GameObject 升级面板;
+    ///<summary>
+    ///经验值显示
+    ///</summary>
+    public Text 经验值显示;
+    ///<summary>
+    ///经验值条
+    ///</summary>
+    public Transform 经验值条;
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+        //升级点数
+        升级点数显示.text = "升级点数：" + 升级点数.ToString();
+        //判断面板门
+        if (升级点数 > 0)
+        {
+            升级面板.SetActive(true);
+        }
+        else
+        {
+            升级面板.SetActive(false);
+        }
+
+        //数据等级
+        if (!Data_等级 && 控制目标)
+        {
+            Data_等级 = 控制目标.GetComponent<属性_等级>();
+        }
+        if (Data_等级)
+        {
+            //经验值显示面板
+            经验值显示.text = (int)(float)Data_等级.经验值 + "/" + (int)(float)Data_等级.经验值上限;
+            //经验值条
+            经验值条.localScale = new Vector2(((float)Data_等级.经验值 / Data_等级.经验值上限), 1);
+            //判断等级
+            if (Data_等级.等级 < 20)
+            {
+                // At most one level is gained per frame. If experience passes several thresholds,
+                // the rest are granted on later frames, e.g. cap 100 and experience 450 levels up
+                // at 100, 200 and 400 over three frames.
+                if (Data_等级.经验值 >= Data_等级.经验值上限)
+                {
+                    升级点数++;
+                    Data_等级.等级++;
+                    // Each level doubles the cap, so after ten level-ups it is 1024 times its
+                    // starting value.
+                    Data_等级.经验值上限 *= 2;
+                }
+            }
+            else
+            {
+                // From level 20 on, no more points are granted, the bar stays full and only raw
+                // experience is shown.
+                经验值显示.text = Data_等级.经验值.ToString();
+                经验值条.localScale = new Vector2(1, 1);
+            }
+        }
+    }
+    ///<summary>
+    ///控制目标被创建时，从外界输入控制目标的组件
+    ///</summary>
+    void 控制目标输入(GameObject A)
+    {
+        控制目标 = A.transform;
+    }
+    ///<summary>
+    ///移动输入
+    ///</summary>
+    public void 移动(Vector2 vct)
+    {
+        //移动
+        if (控制目标)
+        {
+            // With DontRequireReceiver, a target that lacks the handler silently ignores the
+            // input.
+            控制目标.gameObject.SendMessage("移动方向输入", vct, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+    ///<summary>
+    ///奔跑状态
+    ///</summary>
+    public void 奔跑状态(bool b)
+    {
+        if (控制目标)
+        {
+            控制目标.gameObject.SendMessage("奔跑状态", b, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+    ///<summary>
+    ///恢复体力状态
+    ///</summary>
+    public void 恢复体力状态(bool b)
+    {
+        if (控制目标)
+        {
+            控制目标.gameObject.SendMessage("恢复体力状态", b, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+    ///<summary>
+    ///移动结束
+    ///</summary>
+    public void 移动结束()
+    {
+        if (控制目标)
+        {
+            控制目标.gameObject.SendMessage("移动方向输入", new Vector2(0, 0), SendMessageOptions.DontRequireReceiver);
+        }
+    }
+    ///<summary>
+    ///升级攻击力
+    ///</summary>
+    public void 升级_攻击力(GameObject 按键)
+    {
+        if (升级点数 > 0)
+        {
+            // Unlike the input methods, this has no check on 控制目标 and throws if it is unset or
+            // lacks 单位_普通僵尸.
+            单位_普通僵尸 data = 控制目标.GetComponent<单位_普通僵尸>();
+            data.攻击力 += 1.25f;
+            if (data.攻击力 >= 20)
+            {
+                // The step is applied before the check, so the final value can pass the limit. The
+                // button hides once it is reached.
+                按键.SetActive(false);
+            }
+            升级点数--;
+        }
+    }
+    ///<summary>
+    ///升级生命值
+    ///</summary>
+    public void 升级_生命值(GameObject 按键)
+    {
+        if (升级点数 > 0)
+        {
+            属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
+            A.生命值上限 += 15;
+            A.生命值 += 15;
+            // The limit is checked against current health, not the cap, so a damaged character
+            // keeps the button longer.
+            if (A.生命值 >= 275)
+            {
+                按键.SetActive(false);
+            }
+            升级点数--;
+        }
+    }
+    ///<summary>
+    ///升级体力值
+    ///</summary>
+    public void 升级_体力值(GameObject 按键)
+    {
+        if (升级点数 > 0)
+        {
+            属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
+            A.体力值上限 += 1.5f;
+            A.体力值 += 1.5f;
+            if (A.体力值上限 >= 25)
+            {
+                按键.SetActive(false);
+            }
+            升级点数--;
+        }
+    }
+    ///<summary>
+    ///升级移动速度
+    ///</summary>
+    public void 升级_移动速度(GameObject 按键)
+    {
+        if (升级点数 > 0)
+        {
+            单位_普通僵尸 data = 控制目标.GetComponent<单位_普通僵尸>();
+            data.移动速度 += 0.4f;
+            if (data.移动速度 >= 7.5f)
+            {
+                按键.SetActive(false);
+            }
+            升级点数--;
+        }
+    }
+}
