@@ -1,4 +1,5 @@
 using System;
+using CodeStage.AntiCheat.ObscuredTypes;
 using Photon.Pun;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -37,71 +38,19 @@ public static class 布局
         GameObject 击杀条 = 物体("击杀条");
         文字("内容", 击杀条.transform);
 
-        单位("豌豆射手", "植物", 100, 10, 0, (go, 生命, 旋转) =>
+        单位<单位_豌豆射手>("豌豆射手", "植物", 100, 10, 5, u =>
         {
-            单位_豌豆射手 u = go.AddComponent<单位_豌豆射手>();
-            u.Data_生命值 = 生命;
-            u.旋转Tran = 旋转;
-            u.移动速度 = 5;
-            u.瞄准器 = 物体("瞄准器", 旋转, 0, 2);
+            u.瞄准器 = 物体("瞄准器", u.旋转Tran, 0, 2);
             u.瞄准器.SetActive(false);
             u.子弹 = 子弹;
         });
-        单位("坚果墙", "植物", 300, 20, 2, (go, 生命, 旋转) =>
-        {
-            单位_坚果墙 u = go.AddComponent<单位_坚果墙>();
-            u.Data_生命值 = 生命;
-            u.旋转Tran = 旋转;
-            u.移动速度 = 4;
-        });
-        单位("大嘴花", "植物", 200, 15, 0, (go, 生命, 旋转) =>
-        {
-            单位_大嘴花 u = go.AddComponent<单位_大嘴花>();
-            u.Data_生命值 = 生命;
-            u.旋转Tran = 旋转;
-            u.移动速度 = 3.5f;
-            攻击器<攻击器_大嘴花>(旋转).data = u;
-        });
-        单位("小鬼僵尸", "僵尸", 100, 15, 0, (go, 生命, 旋转) =>
-        {
-            单位_小鬼僵尸 u = go.AddComponent<单位_小鬼僵尸>();
-            u.Data_生命值 = 生命;
-            u.旋转Tran = 旋转;
-            u.移动速度 = 5;
-            攻击器<攻击器_小鬼僵尸>(旋转).data = u;
-        });
-        单位("普通僵尸", "僵尸", 150, 15, 0, (go, 生命, 旋转) =>
-        {
-            单位_普通僵尸 u = go.AddComponent<单位_普通僵尸>();
-            u.Data_生命值 = 生命;
-            u.旋转Tran = 旋转;
-            u.移动速度 = 4;
-            攻击器<攻击器_普通僵尸>(旋转).data = u;
-        });
-        单位("橄榄球僵尸", "僵尸", 250, 15, 0, (go, 生命, 旋转) =>
-        {
-            单位_橄榄球僵尸 u = go.AddComponent<单位_橄榄球僵尸>();
-            u.Data_生命值 = 生命;
-            u.旋转Tran = 旋转;
-            u.移动速度 = 4.5f;
-            攻击器<攻击器_橄榄球僵尸>(旋转).data = u;
-        });
-        单位("迪斯科僵尸", "僵尸", 200, 15, 0, (go, 生命, 旋转) =>
-        {
-            单位_迪斯科僵尸 u = go.AddComponent<单位_迪斯科僵尸>();
-            u.Data_生命值 = 生命;
-            u.旋转Tran = 旋转;
-            u.移动速度 = 4;
-            攻击器<攻击器_迪斯科僵尸>(旋转).data = u;
-        });
-        单位("伴舞僵尸", "僵尸", 50, 10, 0, (go, 生命, 旋转) =>
-        {
-            单位_伴舞僵尸 u = go.AddComponent<单位_伴舞僵尸>();
-            u.Data_生命值 = 生命;
-            u.旋转Tran = 旋转;
-            u.移动速度 = 4;
-            攻击器<攻击器_伴舞僵尸>(旋转).data = u;
-        });
+        单位<单位_坚果墙>("坚果墙", "植物", 300, 20, 4, u => u.Data_生命值.护甲 = 2);
+        单位<单位_大嘴花>("大嘴花", "植物", 200, 15, 3.5f, u => 攻击器<攻击器_大嘴花>(u.旋转Tran).data = u);
+        单位<单位_小鬼僵尸>("小鬼僵尸", "僵尸", 100, 15, 5, u => 攻击器<攻击器_小鬼僵尸>(u.旋转Tran).data = u);
+        单位<单位_普通僵尸>("普通僵尸", "僵尸", 150, 15, 4, u => 攻击器<攻击器_普通僵尸>(u.旋转Tran).data = u);
+        单位<单位_橄榄球僵尸>("橄榄球僵尸", "僵尸", 250, 15, 4.5f, u => 攻击器<攻击器_橄榄球僵尸>(u.旋转Tran).data = u);
+        单位<单位_迪斯科僵尸>("迪斯科僵尸", "僵尸", 200, 15, 4, u => 攻击器<攻击器_迪斯科僵尸>(u.旋转Tran).data = u);
+        单位<单位_伴舞僵尸>("伴舞僵尸", "僵尸", 50, 10, 4, u => 攻击器<攻击器_伴舞僵尸>(u.旋转Tran).data = u);
 
         控制器_豌豆射手 豌豆 = 控制器<控制器_豌豆射手>("豌豆射手", "攻击力", "生命值", "攻击速度", "移动速度");
         豌豆.攻击冷却遮罩 = 物体("攻击冷却遮罩", 豌豆.transform).AddComponent<Image>();
@@ -182,7 +131,10 @@ public static class 布局
         }
     }
 
-    static void 单位(string 名, string 标签, float 生命值, float 体力值, float 护甲, Action<GameObject, 属性_生命值, Transform> 装配)
+    ///<summary>
+    ///单位预制体；各单位类没有共同基类，但都有 Data_生命值、旋转Tran 和 移动速度
+    ///</summary>
+    static void 单位<T>(string 名, string 标签, float 生命值, float 体力值, float 移动速度, Action<T> 装配) where T : MonoBehaviour, new()
     {
         GameObject go = 物体("Obj_" + 名);
         go.tag = 标签;
@@ -193,7 +145,6 @@ public static class 布局
         属性_生命值 生命 = go.AddComponent<属性_生命值>();
         生命.生命值上限 = 生命.生命值 = 生命值;
         生命.体力值上限 = 生命.体力值 = 体力值;
-        生命.护甲 = 护甲;
         生命.恢复体力 = true;
         生命.生命值条 = 物体("生命值条", go.transform, 0, -1).transform;
         生命.体力值条 = 物体("体力值条", go.transform, 0, -1.2f).transform;
@@ -203,7 +154,12 @@ public static class 布局
         属性_名字 名字 = go.AddComponent<属性_名字>();
         名字.Phot = 视图;
         名字.名字显示 = 文字("名字显示", go.transform, 0, 1.5f);
-        装配(go, 生命, 旋转);
+        T 单位 = go.AddComponent<T>();
+        dynamic 字段 = 单位;
+        字段.Data_生命值 = 生命;
+        字段.旋转Tran = 旋转;
+        字段.移动速度 = (ObscuredFloat)移动速度;
+        装配(单位);
         Resources.Register(go.name, go);
     }
 

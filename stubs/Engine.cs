@@ -56,7 +56,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject;
-        public Collider2D collider;
         public Transform transform => gameObject.transform;
     }
 

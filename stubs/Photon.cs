@@ -24,7 +24,7 @@ namespace Photon.Realtime
 
     public class TypedLobby { }
 
-    public enum DisconnectCause { None, DisconnectByClientLogic }
+    public enum DisconnectCause { DisconnectByClientLogic }
 }
 
 namespace Photon.Pun

@@ -84,8 +84,8 @@ namespace UnityEngine
                     }
                     else if (!was)
                     {
-                        Deliver(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, collider = b });
-                        Deliver(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, collider = a });
+                        Deliver(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
+                        Deliver(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject });
                     }
                 }
             foreach (var (a, b) in contacts.Where(p => !now.Contains(p)))

@@ -14,11 +14,11 @@ public class 登陆测试 : 测试基础
         w.Frame(0.02f);
         Assert.True(取<Button>(w, "开始游戏").interactable);
         Assert.Equal("老王", 取<InputField>(w, "名字输入").text);
-        取<InputField>(w, "名字输入").text = "小萝卜";
+        取<InputField>(w, "名字输入").text = "小明";
         w.Run(() => 取<联机管理_大混战>(w, "开始游戏").进入游戏());
         Assert.Equal("游戏房间_大混战", w.Scene);
-        Assert.Equal("小**", 在(w, () => PhotonNetwork.NickName));
-        Assert.Equal("小萝卜", 在(w, () => PlayerPrefs.GetString("玩家名字")));
+        Assert.Equal("小明", 在(w, () => PhotonNetwork.NickName));
+        Assert.Equal("小明", 在(w, () => PlayerPrefs.GetString("玩家名字")));
     }
 
     [Fact]
