@@ -25,7 +25,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f)
         {
-            var go = obj as GameObject ?? (obj as Component)?.gameObject;
+            var go = obj as GameObject;
             if (!go) return;
             if (t > 0 && go.world != null) go.world.delayed.Add((go, go.world.time + t));
             else DestroyNow(go);

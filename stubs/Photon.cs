@@ -110,8 +110,6 @@ namespace Photon.Pun
             }
         }
 
-        static Client Of(Player p) => clients[p.world];
-
         public static Player LocalPlayer => Me.player;
         public static string NickName { get => Me.player.NickName; set => Me.player.NickName = value; }
         public static bool IsMasterClient => Me.room != null && Me.room.players[0] == Me.player;

@@ -48,7 +48,7 @@ namespace UnityEngine
             {
                 deltaTime = dt;
                 time += dt;
-                foreach (var b in objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+                foreach (var b in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
                 {
                     if (HasQuit) return;
                     if (!b || !b.gameObject.activeInHierarchy) continue;
