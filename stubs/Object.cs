@@ -148,7 +148,6 @@ namespace UnityEngine
     /// <summary>A transform in 2D: a rotation about z, carried from parents to children.</summary>
     public class Transform : Component
     {
-        internal Vector3 localPos;
         internal float angle;
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -159,12 +158,12 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         float WorldAngle => angle + (parentT?.WorldAngle ?? 0);
 
-        public Vector3 localPosition { get => localPos; set => localPos = value; }
+        public Vector3 localPosition { get; set; }
 
         public Vector3 position
         {
-            get => parentT == null ? localPos : parentT.position + Rotate(localPos, parentT.WorldAngle);
-            set => localPos = parentT == null ? value : Rotate(value - parentT.position, -parentT.WorldAngle);
+            get => parentT == null ? localPosition : parentT.position + Rotate(localPosition, parentT.WorldAngle);
+            set => localPosition = parentT == null ? value : Rotate(value - parentT.position, -parentT.WorldAngle);
         }
 
         public Vector3 up

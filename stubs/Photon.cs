@@ -184,9 +184,20 @@ namespace Photon.Pun
             var view = targetGo ? targetGo.GetComponent<PhotonView>() : null;
             if (room == null || !view) return;
             room.objects.RemoveAll(o => o.viewId == view.ViewID);
-            int id = view.ViewID;
-            foreach (var p in room.players.ToList())
-                p.world.Run(() => { var copy = FindView(p.world, id); if (copy) UnityEngine.Object.Destroy(copy.gameObject); });
+            DestroyCopies(room.players, new[] { view.ViewID });
+        }
+
+        static void DestroyCopies(IEnumerable<Player> members, IEnumerable<int> viewIds)
+        {
+            foreach (var p in members.ToList())
+                p.world.Run(() =>
+                {
+                    foreach (int id in viewIds)
+                    {
+                        var copy = FindView(p.world, id);
+                        if (copy) UnityEngine.Object.Destroy(copy.gameObject);
+                    }
+                });
         }
 
         public static bool LeaveRoom(bool becomeInactive = true)
@@ -216,15 +227,7 @@ namespace Photon.Pun
             me.room = null;
             var dropped = room.objects.Where(o => o.owner == me.player).ToList();
             room.objects.RemoveAll(dropped.Contains);
-            foreach (var p in room.players.ToList())
-                p.world.Run(() =>
-                {
-                    foreach (var o in dropped)
-                    {
-                        var copy = FindView(p.world, o.viewId);
-                        if (copy) UnityEngine.Object.Destroy(copy.gameObject);
-                    }
-                });
+            DestroyCopies(room.players, dropped.Select(o => o.viewId).ToList());
             if (room.players.Count == 0) rooms.Remove(rooms.First(r => r.Value == room).Key);
         }
 
@@ -247,8 +250,7 @@ namespace Photon.Pun
                     var view = FindView(p.world, viewId);
                     if (!view) return;
                     foreach (var b in view.gameObject.GetComponents<MonoBehaviour>().ToList())
-                        if (b.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
-                            .Any(m => m.Name == method && m.IsDefined(typeof(PunRPC), true)))
+                        if (World.Message(b.GetType(), method, args.Length)?.IsDefined(typeof(PunRPC), true) == true)
                             World.Send(b, method, args);
                 });
         }

@@ -104,20 +104,24 @@ namespace UnityEngine
 
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-        /// <summary>Calls the method of that name, private or public, as the engine calls a message.</summary>
-        internal static bool Send(Component target, string name, params object[] args)
+        /// <summary>The method of that name and arity, private or public, found once per type.</summary>
+        internal static MethodInfo Message(Type type, string name, int arity)
         {
-            var key = (target.GetType(), name, args.Length);
-            if (!methods.TryGetValue(key, out var method))
+            if (!methods.TryGetValue((type, name, arity), out var method))
             {
-                for (var t = target.GetType(); t != null && method == null; t = t.BaseType)
+                for (var t = type; t != null && method == null; t = t.BaseType)
                     method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
-                methods[key] = method;
+                        .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == arity);
+                methods[(type, name, arity)] = method;
             }
-            if (method == null) return false;
-            Guard(target.GetType().Name + "." + name, () => method.Invoke(target, args));
-            return true;
+            return method;
+        }
+
+        /// <summary>Calls the method of that name, private or public, as the engine calls a message.</summary>
+        internal static void Send(Component target, string name, params object[] args)
+        {
+            var method = Message(target.GetType(), name, args.Length);
+            if (method != null) Guard(target.GetType().Name + "." + name, () => method.Invoke(target, args));
         }
 
         /// <summary>Like the engine, an exception in a script is logged and the game goes on.</summary>
