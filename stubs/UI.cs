@@ -10,7 +10,8 @@ namespace UnityEngine.UI
     public class Image : Behaviour
     {
         public Color color = new Color(1, 1, 1);
-        public float fillAmount = 1;
+        float fill = 1;
+        public float fillAmount { get => fill; set => fill = System.Math.Clamp(value, 0f, 1f); }
     }
 
     public class InputField : Behaviour

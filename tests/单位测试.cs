@@ -66,6 +66,7 @@ public class 单位测试 : 测试基础
         GameObject 目标 = 放(w2, 5, 0, w1);
         控制器_豌豆射手 c = 取<控制器_豌豆射手>(w1, "Obj_豌豆射手控制器");
         帧(50, 0.02f, w1, w2);
+        Assert.Equal(0f, c.攻击冷却遮罩.fillAmount);
         w1.Run(() => { c.瞄准状态(true); c.瞄准(new Vector2(1, 0)); });
         帧(1, 0.02f, w1);
         Assert.True(找(w1, "瞄准器").activeSelf);
