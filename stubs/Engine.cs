@@ -62,8 +62,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static Collider2D[] OverlapPointAll(Vector2 point) =>
-            World.Current.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<CircleCollider2D>())
-                .Where(c => Vector2.Distance(point, c.transform.position) <= c.radius).ToArray<Collider2D>();
+            World.Current.Colliders().Where(c => Vector2.Distance(point, c.transform.position) <= c.radius).ToArray<Collider2D>();
     }
 
     public class Camera : Behaviour

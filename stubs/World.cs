@@ -67,7 +67,7 @@ namespace UnityEngine
 
         void Physics()
         {
-            var colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<CircleCollider2D>()).ToList();
+            var colliders = Colliders();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -96,6 +96,10 @@ namespace UnityEngine
                 }
             contacts = now;
         }
+
+        /// <summary>The circle colliders of the active objects.</summary>
+        internal List<CircleCollider2D> Colliders() =>
+            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<CircleCollider2D>()).ToList();
 
         static void Deliver(Collider2D to, string message, object arg)
         {
