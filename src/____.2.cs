@@ -29,6 +29,7 @@ public class 变速检测 : MonoBehaviour
         else
         {
             缓冲时间 = 2;
+            启动 = false;
         }
     }
 }

@@ -93,7 +93,7 @@ public class 房间测试 : 测试基础
     public void 变速检测_正常帧重新填满等待()
     {
         World w = 进入(1, "甲");
-        帧(20, 0.1f, w);
+        帧(21, 0.1f, w);
         帧(1, 0.02f, w);
         帧(21, 0.1f, w);
         Assert.False(w.HasQuit);
