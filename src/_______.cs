@@ -22,8 +22,11 @@ public class 单位_伴舞僵尸 : MonoBehaviourPun
         {
             if (photonView.IsMine)
             {
-                单位_迪斯科僵尸 单位 = 主人.GetComponent<单位_迪斯科僵尸>();
-                单位.人数--;
+                if (主人)
+                {
+                    单位_迪斯科僵尸 单位 = 主人.GetComponent<单位_迪斯科僵尸>();
+                    单位.人数--;
+                }
                 PhotonNetwork.Destroy(gameObject);
             }
             else
@@ -35,7 +38,7 @@ public class 单位_伴舞僵尸 : MonoBehaviourPun
 
     private void 移动判断()
     {
-        if (photonView.IsMine)
+        if (photonView.IsMine && 主人)
         {
             GameObject[] 植物集 = GameObject.FindGameObjectsWithTag("植物");
             for (int i = 0; i < 植物集.Length; i++)

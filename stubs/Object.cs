@@ -131,10 +131,12 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform => gameObject.transform;
+        public Transform transform => Live.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         internal override bool Dead => gameObject is null || gameObject.destroyed;
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
+        public T GetComponent<T>() => Live.GetComponent<T>();
+        /// <summary>Like the engine, a destroyed component's transform and components can't be reached.</summary>
+        GameObject Live => Dead ? throw new InvalidOperationException(GetType().Name + " 已被销毁") : gameObject;
         internal Component Clone() => (Component)MemberwiseClone();
     }
 

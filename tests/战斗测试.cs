@@ -106,6 +106,14 @@ public class 战斗测试 : 测试基础
         Assert.Equal(0, 数(w2, "Obj_伴舞僵尸"));
         Assert.Equal(0, (int)主人.GetComponent<单位_迪斯科僵尸>().人数);
         Assert.Equal(0, 数(w1, "击杀条"));
+
+        // 主人已销毁、离开房间的回调还没到时，伴舞照样死，照样到处移除
+        主人.GetComponent<属性_生命值>().体力值 = 15;
+        w1.Run(() => { c.召唤(); Object.Destroy(主人); });
+        帧(1, 0.02f, w1, w2);
+        伤害(w2, 找(w2, "Obj_伴舞僵尸"), 1000);
+        帧(1, 0.02f, w1, w2);
+        Assert.Equal(0, 数(w1, "Obj_伴舞僵尸"));
     }
 
     [Fact]
