@@ -105,7 +105,7 @@ public class 控制器_坚果墙 : MonoBehaviourPun
             属性.生命值上限 += 20;
             属性.生命值 += 20;
             属性.生命值恢复 += 0.5f;
-            if (属性.生命值 >= 400)
+            if (属性.生命值上限 >= 400)
             {
                 按键.SetActive(false);
             }

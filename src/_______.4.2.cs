@@ -119,7 +119,7 @@ public class 控制器_大嘴花 : MonoBehaviourPun
             属性.生命值上限 += 20;
             属性.生命值 += 20;
 
-            if (属性.生命值 >= 325)
+            if (属性.生命值上限 >= 325)
             {
                 按键.SetActive(false);
             }

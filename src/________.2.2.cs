@@ -208,8 +208,8 @@ public class 控制器_豌豆射手 : MonoBehaviourPun
             属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
             A.生命值上限 += 15;
             A.生命值 += 15;
-            // Current health is compared, not the cap, so damage delays hiding the button.
-            if (A.生命值 >= 150)
+            // Checked on the cap, so damage does not delay hiding the button.
+            if (A.生命值上限 >= 150)
             {
                 按键.SetActive(false);
             }

@@ -113,7 +113,7 @@ public class 控制器_小鬼僵尸 : MonoBehaviourPun
             属性_生命值 属性 = 控制目标.GetComponent<属性_生命值>();
             属性.生命值上限 += 10;
             属性.生命值 += 10;
-            if (属性.生命值 >= 175)
+            if (属性.生命值上限 >= 175)
             {
                 按键.SetActive(false);
             }

@@ -171,9 +171,8 @@ public class 控制器_普通僵尸 : MonoBehaviourPun
             属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
             A.生命值上限 += 15;
             A.生命值 += 15;
-            // The limit is checked against current health, not the cap, so a damaged character
-            // keeps the button longer.
-            if (A.生命值 >= 275)
+            // Checked on the cap, so damage does not delay hiding the button.
+            if (A.生命值上限 >= 275)
             {
                 按键.SetActive(false);
             }

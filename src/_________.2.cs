@@ -185,9 +185,8 @@ public class 控制器_迪斯科僵尸 : MonoBehaviourPun
             属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
             A.生命值上限 += 15;
             A.生命值 += 15;
-            // Compares current health, not the cap, so a damaged character keeps the button
-            // longer.
-            if (A.生命值 >= 300)
+            // Checked on the cap, so damage does not delay hiding the button.
+            if (A.生命值上限 >= 300)
             {
                 按键.SetActive(false);
             }

@@ -167,9 +167,8 @@ public class 控制器_橄榄球僵尸 : MonoBehaviourPun
             属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
             A.生命值上限 += 25;
             A.生命值 += 25;
-            // Compared against current health, not the cap: starting lower, the button stays
-            // visible for extra upgrades.
-            if (A.生命值 >= 400)
+            // Checked on the cap, so damage does not delay hiding the button.
+            if (A.生命值上限 >= 400)
             {
                 按键.SetActive(false);
             }
