@@ -6,7 +6,7 @@ using Xunit;
 public class 单位测试 : 测试基础
 {
     [Fact]
-    public void J4_七种单位经控制器移动_移动结束就停下()
+    public void 七种单位经控制器移动_移动结束就停下()
     {
         World[] 世界 = 布局.可玩单位.Select((单位, i) => 进入(i + 1, "玩家" + i, 单位)).ToArray();
         for (int i = 0; i < 世界.Length; i++)
@@ -59,7 +59,7 @@ public class 单位测试 : 测试基础
     }
 
     [Fact]
-    public void J5_豌豆射手瞄准后松开才开火_子弹在每个客户端出现并打伤别人()
+    public void 豌豆射手瞄准后松开才开火_子弹在每个客户端出现并打伤别人()
     {
         World w1 = 进入(1, "甲"), w2 = 进入(2, "乙", "小鬼僵尸");
         GameObject 射手 = 放(w1, 0, 0, w2);
@@ -82,7 +82,7 @@ public class 单位测试 : 测试基础
     }
 
     [Fact]
-    public void J6_经验满了升一级给一点_上限翻倍_面板出现_升级花掉点数()
+    public void 经验满了升一级给一点_上限翻倍_面板出现_升级花掉点数()
     {
         World w = 进入(1, "甲", "坚果墙");
         属性_等级 等级 = 我的(w).GetComponent<属性_等级>();

@@ -8,7 +8,7 @@ public class 战斗测试 : 测试基础
     static float 生命值(GameObject u) => u.GetComponent<属性_生命值>().生命值;
 
     [Fact]
-    public void J9_近战攻击器每个冷却打一次别人的单位()
+    public void 近战攻击器每个冷却打一次别人的单位()
     {
         World w1 = 进入(1, "甲", "小鬼僵尸"), w2 = 进入(2, "乙", "普通僵尸");
         GameObject 小鬼 = 放(w1, 0, 0, w2);
@@ -53,7 +53,7 @@ public class 战斗测试 : 测试基础
     }
 
     [Fact]
-    public void J10_死亡掉落食物_到处移除_回到登录界面_击杀榜显示()
+    public void 死亡掉落食物_到处移除_回到登录界面_击杀榜显示()
     {
         World w1 = 进入(1, "甲", "大嘴花"), w2 = 进入(2, "乙", "小鬼僵尸");
         放(w1, 20, 0, w2);
@@ -84,7 +84,7 @@ public class 战斗测试 : 测试基础
     }
 
     [Fact]
-    public void J11_迪斯科召唤伴舞_追主人8以内的敌人_超过10放弃_死了人数减一且不上榜()
+    public void 迪斯科召唤伴舞_追主人8以内的敌人_超过10放弃_死了人数减一且不上榜()
     {
         World w1 = 进入(1, "甲", "迪斯科僵尸"), w2 = 进入(2, "乙", "小鬼僵尸");
         GameObject 主人 = 放(w1, 0, 0, w2);

@@ -6,7 +6,7 @@ using Xunit;
 public class 登陆测试 : 测试基础
 {
     [Fact]
-    public void J1_连接后可开始_进入房间保存名字设昵称并载入游戏()
+    public void 连接后可开始_进入房间保存名字设昵称并载入游戏()
     {
         World w = World.Start(1, "登陆界面_大混战");
         w.Run(() => PlayerPrefs.SetString("玩家名字", "老王"));
@@ -36,7 +36,7 @@ public class 登陆测试 : 测试基础
     }
 
     [Fact]
-    public void J2_选择角色_记下单位与控制器_选中的按钮变灰()
+    public void 选择角色_记下单位与控制器_选中的按钮变灰()
     {
         World w = World.Start(1, "登陆界面_大混战");
         w.Run(() => 取<选择角色>(w, "坚果墙").点击());
@@ -52,7 +52,7 @@ public class 登陆测试 : 测试基础
     }
 
     [Fact]
-    public void J3_出生_默认豌豆射手在空地上_控制器与摄影机跟着它()
+    public void 出生_默认豌豆射手在空地上_控制器与摄影机跟着它()
     {
         World w = World.Start(1, "登陆界面_大混战");
         w.Frame(0.02f);
@@ -69,7 +69,7 @@ public class 登陆测试 : 测试基础
     }
 
     [Fact]
-    public void J17_离开房间或断线都回到登录界面_别人那里的单位消失()
+    public void 离开房间或断线都回到登录界面_别人那里的单位消失()
     {
         World w1 = 进入(1, "甲"), w2 = 进入(2, "乙", "小鬼僵尸");
         w2.Run(() => PhotonNetwork.LeaveRoom());
@@ -80,7 +80,7 @@ public class 登陆测试 : 测试基础
     }
 
     [Fact]
-    public void J18_关闭按钮销毁面板()
+    public void 关闭按钮销毁面板()
     {
         World w = World.Start(1, "登陆界面_大混战");
         w.Run(() => 取<按钮_销毁目标>(w, "关闭").销毁目标(找(w, "面板")));

@@ -12,7 +12,7 @@ public class 食物测试 : 测试基础
         w.Objects.Any(o => o.name == "经验食物" && o.transform.position.x == x && o.transform.position.y == y);
 
     [Fact]
-    public void J7_主机造的食物每个客户端都有_吃掉后到处消失并给经验和生命()
+    public void 主机造的食物每个客户端都有_吃掉后到处消失并给经验和生命()
     {
         World w1 = 进入(1, "甲"), w2 = 进入(2, "乙", "小鬼僵尸");
         GameObject u = 放(w1, 0, 0, w2);
@@ -54,7 +54,7 @@ public class 食物测试 : 测试基础
     }
 
     [Fact]
-    public void J8_新玩家进来_主机把现有食物发给他()
+    public void 新玩家进来_主机把现有食物发给他()
     {
         World w1 = 进入(1, "甲");
         创建食物(w1, new Vector3(3, 4), 7f);
