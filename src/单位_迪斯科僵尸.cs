@@ -4,7 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 public class 单位_迪斯科僵尸 : MonoBehaviourPun
 {
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat 攻击力 = 8f;
+    public ObscuredFloat 攻击力 = 8f;
     public 属性_生命值 Data_生命值;
     public Transform 旋转Tran;
     public ObscuredFloat 移动速度;

@@ -6,7 +6,7 @@ public class 子弹_豌豆子弹 : MonoBehaviourPun
 {
     ObscuredFloat 移动速度 = 30;
     public Photon.Realtime.Player 阵营ID;
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat 攻击力;
+    public ObscuredFloat 攻击力;
 
     void Start()
     {           

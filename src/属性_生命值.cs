@@ -31,7 +31,7 @@ public class 属性_生命值 : MonoBehaviourPun, IPunObservable
         }
         if (生命值条)
         {
-            生命值条.localScale = new Vector2(生命值 / 生命值上限* 1f, 1);
+            生命值条.localScale = new Vector2(生命值 / 生命值上限, 1);
         }
 
         if (恢复体力)
@@ -47,7 +47,7 @@ public class 属性_生命值 : MonoBehaviourPun, IPunObservable
         }
         if (体力值条)
         {
-            体力值条.localScale = new Vector2(体力值 / 体力值上限 * 1f, 1);
+            体力值条.localScale = new Vector2(体力值 / 体力值上限, 1);
         }
     }
     [PunRPC]

@@ -76,9 +76,9 @@ public class 控制器_豌豆射手 : MonoBehaviourPun
         if (Data_等级)
         {
             //经验值显示面板
-            经验值显示.text = (int)(float)Data_等级.经验值 + "/" + (int)(float)Data_等级.经验值上限;
+            经验值显示.text = (int)Data_等级.经验值 + "/" + (int)Data_等级.经验值上限;
             //经验值条
-            经验值条.localScale = new Vector2(((float)Data_等级.经验值 / Data_等级.经验值上限), 1);
+            经验值条.localScale = new Vector2(Data_等级.经验值 / Data_等级.经验值上限, 1);
             //判断等级
             if (Data_等级.等级 < 20)
             {
@@ -109,7 +109,7 @@ public class 控制器_豌豆射手 : MonoBehaviourPun
         {
             // The mask is full right after a shot and empties as the cooldown refills, e.g. 0.25
             // of 1 second gives fill 0.75.
-            攻击冷却遮罩.fillAmount = 1 - (float)攻击冷却 / (float)攻击冷却上限;
+            攻击冷却遮罩.fillAmount = 1 - 攻击冷却 / 攻击冷却上限;
         }
     }
     ///<summary>

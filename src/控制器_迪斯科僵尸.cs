@@ -68,9 +68,9 @@ public class 控制器_迪斯科僵尸 : MonoBehaviourPun
         if (Data_等级)
         {
             //经验值显示面板
-            经验值显示.text = (int)(float)Data_等级.经验值 + "/" + (int)(float)Data_等级.经验值上限;
+            经验值显示.text = (int)Data_等级.经验值 + "/" + (int)Data_等级.经验值上限;
             //经验值条
-            经验值条.localScale = new Vector2(((float)Data_等级.经验值 / Data_等级.经验值上限), 1);
+            经验值条.localScale = new Vector2(Data_等级.经验值 / Data_等级.经验值上限, 1);
             //判断等级
             if (Data_等级.等级 < 20)
             {

@@ -24,7 +24,7 @@ public class 攻击器_迪斯科僵尸 : MonoBehaviourPun
     {
         if (攻击冷却 >= 攻击冷却上限)
         {
-            PhotonView target = collision.transform.GetComponent<PhotonView>() as PhotonView;
+            PhotonView target = collision.transform.GetComponent<PhotonView>();
             if (target && data.photonView.Owner.UserId != target.Owner.UserId)
             { //攻击目标 不能是同阵营/自己
 

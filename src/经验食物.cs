@@ -18,7 +18,7 @@ public class 经验食物 : Photon.Pun.MonoBehaviourPun
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        属性_等级 yshf = collision.GetComponent<属性_等级>() as 属性_等级;
+        属性_等级 yshf = collision.GetComponent<属性_等级>();
 
         if (yshf)
         {
@@ -27,7 +27,7 @@ public class 经验食物 : Photon.Pun.MonoBehaviourPun
             {
 
                 yshf.经验值 +=经验值;
-                属性_生命值 syz = yshf.GetComponent<属性_生命值>() as 属性_生命值;
+                属性_生命值 syz = yshf.GetComponent<属性_生命值>();
                 syz.生命值 += 经验值;
                 if (syz.生命值 > syz.生命值上限)
                 {

@@ -16,7 +16,7 @@ public class 草丛 : MonoBehaviourPun
     }
     void OnTriggerEnter2D(Collider2D collision)
     {
-        PhotonView mine = collision.GetComponent<PhotonView>() as PhotonView;
+        PhotonView mine = collision.GetComponent<PhotonView>();
 
         if (mine)
         {
@@ -29,7 +29,7 @@ public class 草丛 : MonoBehaviourPun
 
     void OnTriggerExit2D(Collider2D collision)
     {
-        PhotonView mine = collision.GetComponent<PhotonView>() as PhotonView;
+        PhotonView mine = collision.GetComponent<PhotonView>();
 
         if (mine)
         {
