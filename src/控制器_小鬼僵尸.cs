@@ -57,9 +57,9 @@ public class 控制器_小鬼僵尸 : MonoBehaviourPun
 
 
     }
-    void 控制目标输入(GameObject A)
+    void 控制目标输入(GameObject 目标)
     {
-        控制目标 = A.transform;
+        控制目标 = 目标.transform;
     }
 
 

@@ -94,9 +94,9 @@ public class 控制器_普通僵尸 : MonoBehaviourPun
     ///<summary>
     ///控制目标被创建时，从外界输入控制目标的组件
     ///</summary>
-    void 控制目标输入(GameObject A)
+    void 控制目标输入(GameObject 目标)
     {
-        控制目标 = A.transform;
+        控制目标 = 目标.transform;
     }
     ///<summary>
     ///移动输入
@@ -168,11 +168,11 @@ public class 控制器_普通僵尸 : MonoBehaviourPun
     {
         if (升级点数 > 0)
         {
-            属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
-            A.生命值上限 += 15;
-            A.生命值 += 15;
+            属性_生命值 属性 = 控制目标.GetComponent<属性_生命值>();
+            属性.生命值上限 += 15;
+            属性.生命值 += 15;
             // Checked on the cap, so damage does not delay hiding the button.
-            if (A.生命值上限 >= 275)
+            if (属性.生命值上限 >= 275)
             {
                 按键.SetActive(false);
             }
@@ -186,10 +186,10 @@ public class 控制器_普通僵尸 : MonoBehaviourPun
     {
         if (升级点数 > 0)
         {
-            属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
-            A.体力值上限 += 1.5f;
-            A.体力值 += 1.5f;
-            if (A.体力值上限 >= 25)
+            属性_生命值 属性 = 控制目标.GetComponent<属性_生命值>();
+            属性.体力值上限 += 1.5f;
+            属性.体力值 += 1.5f;
+            if (属性.体力值上限 >= 25)
             {
                 按键.SetActive(false);
             }

@@ -90,9 +90,9 @@ public class 控制器_橄榄球僵尸 : MonoBehaviourPun
     ///<summary>
     ///控制目标被创建时，从外界输入控制目标的组件
     ///</summary>
-    void 控制目标输入(GameObject A)
+    void 控制目标输入(GameObject 目标)
     {
-        控制目标 = A.transform;
+        控制目标 = 目标.transform;
     }
     ///<summary>
     ///移动输入
@@ -164,11 +164,11 @@ public class 控制器_橄榄球僵尸 : MonoBehaviourPun
     {
         if (升级点数 > 0)
         {
-            属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
-            A.生命值上限 += 25;
-            A.生命值 += 25;
+            属性_生命值 属性 = 控制目标.GetComponent<属性_生命值>();
+            属性.生命值上限 += 25;
+            属性.生命值 += 25;
             // Checked on the cap, so damage does not delay hiding the button.
-            if (A.生命值上限 >= 400)
+            if (属性.生命值上限 >= 400)
             {
                 按键.SetActive(false);
             }
@@ -182,12 +182,12 @@ public class 控制器_橄榄球僵尸 : MonoBehaviourPun
     {
         if (升级点数 > 0)
         {
-            属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
-            A.体力值上限 += 2;
-            A.体力值 += 2;
+            属性_生命值 属性 = 控制目标.GetComponent<属性_生命值>();
+            属性.体力值上限 += 2;
+            属性.体力值 += 2;
             // Checked on the cap, so the current stamina level does not affect when the button
             // hides.
-            if (A.体力值上限 >= 30)
+            if (属性.体力值上限 >= 30)
             {
                 按键.SetActive(false);
             }

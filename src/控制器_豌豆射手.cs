@@ -115,9 +115,9 @@ public class 控制器_豌豆射手 : MonoBehaviourPun
     ///<summary>
     ///控制目标被创建时，从外界输入控制目标的组件
     ///</summary>
-    void 控制目标输入(GameObject A)
+    void 控制目标输入(GameObject 目标)
     {
-        控制目标 = A.transform;
+        控制目标 = 目标.transform;
     }
     ///<summary>
     ///移动输入
@@ -205,11 +205,11 @@ public class 控制器_豌豆射手 : MonoBehaviourPun
     {
         if (升级点数 > 0)
         {
-            属性_生命值 A = 控制目标.GetComponent<属性_生命值>();
-            A.生命值上限 += 15;
-            A.生命值 += 15;
+            属性_生命值 属性 = 控制目标.GetComponent<属性_生命值>();
+            属性.生命值上限 += 15;
+            属性.生命值 += 15;
             // Checked on the cap, so damage does not delay hiding the button.
-            if (A.生命值上限 >= 150)
+            if (属性.生命值上限 >= 150)
             {
                 按键.SetActive(false);
             }

@@ -18,20 +18,20 @@ public class 经验食物 : Photon.Pun.MonoBehaviourPun
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        属性_等级 yshf = collision.GetComponent<属性_等级>();
+        属性_等级 Data_等级 = collision.GetComponent<属性_等级>();
 
-        if (yshf)
+        if (Data_等级)
         {
             Destroy(this.gameObject);
-            if (yshf.GetComponent<Photon.Pun.PhotonView>().IsMine)
+            if (Data_等级.GetComponent<Photon.Pun.PhotonView>().IsMine)
             {
 
-                yshf.经验值 +=经验值;
-                属性_生命值 syz = yshf.GetComponent<属性_生命值>();
-                syz.生命值 += 经验值;
-                if (syz.生命值 > syz.生命值上限)
+                Data_等级.经验值 +=经验值;
+                属性_生命值 Data_生命值 = Data_等级.GetComponent<属性_生命值>();
+                Data_生命值.生命值 += 经验值;
+                if (Data_生命值.生命值 > Data_生命值.生命值上限)
                 {
-                    syz.生命值 = syz.生命值上限;
+                    Data_生命值.生命值 = Data_生命值.生命值上限;
                 }
             }
         }

@@ -34,15 +34,15 @@ public class 联机管理_大混战 : MonoBehaviourPunCallbacks
     public override void OnJoinedRoom()
     {
         PlayerPrefs.SetString("玩家名字", 名字输入.text);
-    string yshf = 名字输入.text;
+    string 名字 = 名字输入.text;
 if(!debug){
-    yshf = yshf.Replace("萝卜","**");
-    yshf = yshf.Replace("罗卜","**");
-    yshf = yshf.Replace("nmsl","****");
-    yshf = yshf.Replace("傻逼","**");
-    yshf = yshf.Replace("死妈","**");
+    名字 = 名字.Replace("萝卜","**");
+    名字 = 名字.Replace("罗卜","**");
+    名字 = 名字.Replace("nmsl","****");
+    名字 = 名字.Replace("傻逼","**");
+    名字 = 名字.Replace("死妈","**");
 }
-        PhotonNetwork.NickName = yshf;
+        PhotonNetwork.NickName = 名字;
 
         PhotonNetwork.LoadLevel("游戏房间_大混战");
     }
