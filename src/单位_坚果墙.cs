@@ -53,8 +53,7 @@ public class 单位_坚果墙 : MonoBehaviourPun
             }
             else
             {
-                float 速度系数 = 1;
-                transform.Translate(移动方向 * Time.deltaTime * 移动速度 * 速度系数);
+                transform.Translate(移动方向 * Time.deltaTime * 移动速度);
                 旋转Tran.up = 移动方向;
             }
         }

@@ -52,8 +52,7 @@ public class 攻击器_大嘴花 : MonoBehaviourPun
                     }
                 }
 
-                属性_生命值 th = data.GetComponent<属性_生命值>();
-                th.生命值 += 10;
+                data.GetComponent<属性_生命值>().生命值 += 10;
                 if (data.GetComponent<属性_生命值>().生命值 > data.GetComponent<属性_生命值>().生命值上限)
                 {
                     data.GetComponent<属性_生命值>().生命值 = data.GetComponent<属性_生命值>().生命值上限;

@@ -23,7 +23,7 @@ public class 游戏初始化 : MonoBehaviourPun
             出生位置, Quaternion.identity);
             GameObject 控制器 = Instantiate(Resources.Load<GameObject>(PlayerPrefs.GetString("玩家控制器", "Obj_豌豆射手控制器"))
             ,Vector2.zero, Quaternion.identity);
-            控制器.gameObject.SendMessage("控制目标输入", 单位, SendMessageOptions.DontRequireReceiver);
+            控制器.SendMessage("控制目标输入", 单位, SendMessageOptions.DontRequireReceiver);
 
             摄影机.跟随目标 = 单位.transform;
 

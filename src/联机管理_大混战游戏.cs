@@ -9,8 +9,6 @@ public class 联机管理_大混战游戏 : MonoBehaviourPunCallbacks
 
     void Start()
     {
-
-        var players = PhotonNetwork.PlayerList;
     }
 
     // Update is called once per frame

@@ -113,8 +113,7 @@ namespace Photon.Pun
         public static Player LocalPlayer => Me.player;
         public static string NickName { get => Me.player.NickName; set => Me.player.NickName = value; }
         public static bool IsMasterClient => Me.room != null && Me.room.players[0] == Me.player;
-        public static Player[] PlayerList => Me.room?.players.ToArray() ?? new Player[0];
-        internal static Player[] Members() => Me.room == null ? new[] { Me.player } : PlayerList;
+        internal static Player[] Members() => Me.room == null ? new[] { Me.player } : Me.room.players.ToArray();
 
         /// <summary>The measured round trip of a request to the in-process server, in ms.</summary>
         public static int GetPing()
