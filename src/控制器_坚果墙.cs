@@ -81,7 +81,7 @@ public class 控制器_坚果墙 : MonoBehaviourPun
     {
         if (控制目标)
         {
-            控制目标.gameObject.SendMessage("移动方向输入", new Vector2(0, 0), SendMessageOptions.DontRequireReceiver);
+            控制目标.gameObject.SendMessage("移动方向输入", Vector2.zero, SendMessageOptions.DontRequireReceiver);
         }
     }
     public void 升级_攻击力(GameObject 按键)

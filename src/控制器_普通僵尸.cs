@@ -138,7 +138,7 @@ public class 控制器_普通僵尸 : MonoBehaviourPun
     {
         if (控制目标)
         {
-            控制目标.gameObject.SendMessage("移动方向输入", new Vector2(0, 0), SendMessageOptions.DontRequireReceiver);
+            控制目标.gameObject.SendMessage("移动方向输入", Vector2.zero, SendMessageOptions.DontRequireReceiver);
         }
     }
     ///<summary>

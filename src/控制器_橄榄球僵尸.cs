@@ -137,7 +137,7 @@ public class 控制器_橄榄球僵尸 : MonoBehaviourPun
     {
         if (控制目标)
         {
-            控制目标.gameObject.SendMessage("移动方向输入", new Vector2(0, 0), SendMessageOptions.DontRequireReceiver);
+            控制目标.gameObject.SendMessage("移动方向输入", Vector2.zero, SendMessageOptions.DontRequireReceiver);
         }
     }
     ///<summary>

@@ -158,7 +158,7 @@ public class 控制器_豌豆射手 : MonoBehaviourPun
     {
         if (控制目标)
         {
-            控制目标.gameObject.SendMessage("移动方向输入", new Vector2(0, 0), SendMessageOptions.DontRequireReceiver);
+            控制目标.gameObject.SendMessage("移动方向输入", Vector2.zero, SendMessageOptions.DontRequireReceiver);
         }
     }
     ///<summary>
@@ -170,7 +170,7 @@ public class 控制器_豌豆射手 : MonoBehaviourPun
         {
             // Releasing aim first clears the aim direction, then fires if ready, so a shot happens
             // on release, not on press.
-            控制目标.gameObject.SendMessage("攻击方向输入", new Vector2(0, 0), SendMessageOptions.DontRequireReceiver);
+            控制目标.gameObject.SendMessage("攻击方向输入", Vector2.zero, SendMessageOptions.DontRequireReceiver);
             //攻击
             if (攻击冷却 >= 攻击冷却上限)
             {
