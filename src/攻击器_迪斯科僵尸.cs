@@ -1,7 +1,6 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using Photon.Pun;
 using UnityEngine;
-using UnityEngine.Playables;
 public class 攻击器_迪斯科僵尸 : MonoBehaviourPun
 {
     public 单位_迪斯科僵尸 data;

@@ -107,9 +107,3 @@ namespace UnityEngine.SceneManagement
         }
     }
 }
-
-namespace UnityEngine.Playables
-{
-    /// <summary>Three hitbox scripts name this namespace and use nothing in it.</summary>
-    internal static class Unused { }
-}
