@@ -26,13 +26,13 @@ public class CubeSelect : MonoBehaviour {
     {
 		if (gesture.pickedObject != null && gesture.pickedObject.name == "Cube")
         {
-			ResteColor();
+			ResetColor();
 			cube = gesture.pickedObject;
 			cube.GetComponent<Renderer>().material.color = Color.red;
 		}			
 	}
 
-	private void ResteColor()
+	private void ResetColor()
     {
 		if(cube != null)
         {
