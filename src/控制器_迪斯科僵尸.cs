@@ -125,14 +125,14 @@ public class 控制器_迪斯科僵尸 : MonoBehaviourPun
     public void 召唤()
     {
         // There is no check on 控制目标 here, so this throws if it is unset or lacks either component.
-        单位_迪斯科僵尸 data_1 = 控制目标.GetComponent<单位_迪斯科僵尸>();
-        属性_生命值 data_2 = 控制目标.GetComponent<属性_生命值>();
+        单位_迪斯科僵尸 单位 = 控制目标.GetComponent<单位_迪斯科僵尸>();
+        属性_生命值 属性 = 控制目标.GetComponent<属性_生命值>();
         // Needs completely full stamina and room under the limit. Summoning empties stamina, so
         // summons are paced by the stamina refill.
-        if (data_1.人数 < 召唤上限 && data_2.体力值 >= data_2.体力值上限)
+        if (单位.人数 < 召唤上限 && 属性.体力值 >= 属性.体力值上限)
         {
-            data_2.体力值 = 0;
-            data_1.人数++;
+            属性.体力值 = 0;
+            单位.人数++;
             // PhotonNetwork.Instantiate creates the dancer on all clients, owned by this client.
             // 主人 is set only on this client's copy.
             单位_伴舞僵尸 生成对象 = PhotonNetwork.Instantiate("Obj_伴舞僵尸", 控制目标.transform.position, Quaternion.identity).GetComponent<单位_伴舞僵尸>();
