@@ -89,7 +89,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         /// <summary>Made while a world runs, it lives there; made while none runs, it is an asset (a prefab).</summary>
         public GameObject(string name = "GameObject")
